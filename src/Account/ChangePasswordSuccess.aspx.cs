@@ -1,0 +1,9 @@
+using System;
+
+namespace WELREREL.Account {
+    public partial class ChangePasswordSuccess : System.Web.UI.Page {
+        protected void Page_Load(object sender, EventArgs e) {
+
+        }
+    }
+}

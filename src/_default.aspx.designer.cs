@@ -1,0 +1,11 @@
+namespace WELREREL
+{
+    public partial class _default
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.TextBox txtUsuario;
+        protected global::System.Web.UI.WebControls.TextBox txtSenha;
+        protected global::System.Web.UI.WebControls.ImageButton btEntrar;
+        protected global::System.Web.UI.WebControls.Label lblStatus;
+    }
+}

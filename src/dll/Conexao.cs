@@ -1,0 +1,43 @@
+using System.Web;
+using System.Data.SqlClient;
+
+namespace WELREREL.dll
+{
+    public class Conexao
+    {
+        public string Status;
+        public int estado;
+        public SqlConnection C = new SqlConnection();
+
+        private string cs;
+
+        public string Cs
+        {
+            get { return cs; }
+            set { cs = value; }
+        }
+
+
+        public void Conectar()
+        {
+            string l_server = "";
+
+            l_server = "Persist Security Info=False;User ID=welrerel;Password=<DB_PASSWORD>;Initial Catalog=welrerel;Data Source=203.0.113.10;Pooling=false;";
+            cs = "Data Source=203.0.113.10;Initial Catalog=welrerel;Persist Security Info=True;User ID=welrerel;Password=<DB_PASSWORD>;Pooling=false;";
+            C.ConnectionString = l_server;
+
+            C.Open();
+            Status = "Conexão aberta!";
+            estado = 1;
+        }
+
+        public void Desconectar()
+        {
+            C.Close();
+            Status = "Conexao fechada!";
+            estado = 2;
+            C.Dispose();
+            C = null;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace WELREREL
+{
+    public partial class principalNew
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}
