@@ -22,7 +22,7 @@ namespace WELREREL.dll
         {
             string l_server = "";
 
-            l_server = "Persist Security Info=False;User ID=welrerel;Password=<DB_PASSWORD>;Initial Catalog=welrerel;Data Source=203.0.113.10;Pooling=false;";
+            l_server = System.Configuration.ConfigurationManager.ConnectionStrings["welrerel"].ConnectionString;
             cs = "Data Source=203.0.113.10;Initial Catalog=welrerel;Persist Security Info=True;User ID=welrerel;Password=<DB_PASSWORD>;Pooling=false;";
             C.ConnectionString = l_server;
 
