@@ -37,6 +37,7 @@ namespace WELREREL
                         Cliente Cli = new Cliente();
                         Cli.Cod_cliente = Convert.ToInt32(cliente);
                         Cli.pegaCliente();
+                        pegaCliente(Cli);
                     }
 
                 }
@@ -72,9 +73,15 @@ namespace WELREREL
         }
 
 
-        public void pegaCliente()
+        public void pegaCliente(Cliente Cli)
         {
-
+            txtNome.Text = Cli.Nome_razao;
+            txtCNPJ.Text = Cli.Cnpj;
+            txtNomeFantasia.Text = Cli.Nome_fantasia;
+            txtNomeResp.Text = Cli.Nome_responsavel;
+            txtEmailResp.Text = Cli.Email_responsavel;
+            txtTelResp.Text = Cli.Telefone_resp;
+            txtStatus.Text = Cli.Status_cliente;
         }
 
         protected void GridView1_RowCommand(object sender, GridViewCommandEventArgs e)

@@ -107,6 +107,7 @@ namespace WELREREL.dll
                {
                    
                    //cliente já cadastrado, apenas altera os dados!
+                   cod_cliente = Convert.ToInt32(dr["cod_cliente"]);
                    command.Dispose();
                    dr.Close();
                    dr.Dispose();
