@@ -110,7 +110,11 @@ namespace WELREREL
         protected void ImageButton5_Click1(object sender, ImageClickEventArgs e)
         {
             Cursos curso = new Cursos();
-            curso.Id_curso = Convert.ToInt32(txtCursoSel.Text);
+            curso.Id_curso = Convert.ToInt32(Request.Form["txtCursoSel"]);
+            if (txtCod_treinamento.Text != "")
+            {
+                curso.Cod_treinamento = Convert.ToInt32(txtCod_treinamento.Text);
+            }
             curso.Duracao = Request.Form["txtDuracao"].ToString();
             curso.Qtd_acesso = Request.Form["txtQtdAcessos"].ToString();
             curso.Data_inicio_treinamento = Convert.ToDateTime(Request.Form["txtDatainicio"]);

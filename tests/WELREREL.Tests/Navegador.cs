@@ -38,11 +38,11 @@ public class Navegador
             if (tipo is "checkbox" or "radio" && !m.Value.Contains("checked")) continue;
             campos[nome] = Atributo(m.Value, "value") ?? (tipo is "checkbox" or "radio" ? "on" : "");
         }
-        foreach (Match m in Regex.Matches(Html, "<select[^>]*name=\"([^\"]*)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
+        foreach (Match m in Regex.Matches(Html, "<select([^>]*)>(.*?)</select>", RegexOptions.Singleline))
         {
             var opcao = Regex.Match(m.Groups[2].Value, "<option selected=\"selected\" value=\"([^\"]*)\"");
-            if (!opcao.Success) opcao = Regex.Match(m.Groups[2].Value, "<option[^>]*value=\"([^\"]*)\"");
-            campos[WebUtility.HtmlDecode(m.Groups[1].Value)] = WebUtility.HtmlDecode(opcao.Groups[1].Value);
+            if (!opcao.Success && !m.Groups[1].Value.Contains("size=")) opcao = Regex.Match(m.Groups[2].Value, "<option[^>]*value=\"([^\"]*)\"");
+            if (opcao.Success) campos[Atributo(m.Groups[1].Value, "name")] = WebUtility.HtmlDecode(opcao.Groups[1].Value);
         }
         return campos;
     }
