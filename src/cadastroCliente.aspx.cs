@@ -90,15 +90,7 @@ namespace WELREREL
             Cliente Cli = new Cliente();
             Cli.Cod_cliente = Convert.ToInt32(cliente);
             Cli.pegaCliente();
-
-
-            txtNome.Text = Cli.Nome_razao;
-            txtCNPJ.Text = Cli.Cnpj;
-            txtNomeFantasia.Text = Cli.Nome_fantasia;
-            txtNomeResp.Text = Cli.Nome_responsavel;
-            txtEmailResp.Text = Cli.Email_responsavel;
-            txtTelResp.Text = Cli.Telefone_resp;
-            txtStatus.Text = Cli.Status_cliente;
+            pegaCliente(Cli);
         }
 
         protected void btnovo_Click(object sender, ImageClickEventArgs e)

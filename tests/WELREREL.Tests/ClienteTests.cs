@@ -41,4 +41,15 @@ public class ClienteTests
         Assert.DoesNotContain("Cliente Antes", n.Html);
         Assert.Single(Regex.Matches(n.Html, "<td>222</td>"));
     }
+
+    [Fact]
+    public async Task Selecionar_mostra_o_cliente_e_novo_limpa_o_formulario()
+    {
+        var n = await Grava("Cliente Escolhido", "333");
+        await n.Clica("btnovo");
+        Assert.Contains("<input type=\"text\" name=\"txtNome\"", n.Html);
+        await n.Clica(n.Botao("WELREREL"));
+        Assert.Contains("value=\"00000000000100\" name=\"txtCNPJ\"", n.Html);
+        Assert.Contains("value=\"ADMINISTRADOR\" name=\"txtNomeResp\"", n.Html);
+    }
 }
