@@ -23,7 +23,7 @@ namespace WELREREL.dll
             string l_server = "";
 
             l_server = System.Configuration.ConfigurationManager.ConnectionStrings["welrerel"].ConnectionString;
-            cs = "Data Source=203.0.113.10;Initial Catalog=welrerel;Persist Security Info=True;User ID=welrerel;Password=<DB_PASSWORD>;Pooling=false;";
+            cs = l_server;
             C.ConnectionString = l_server;
 
             C.Open();

@@ -56,4 +56,12 @@ public class PrincipalTests(Portal portal)
         Assert.Equal("/LOGIN.aspx", n.Url.AbsolutePath);
         Assert.Contains("name=\"btEntrar\"", n.Html);
     }
+
+    [Fact]
+    public async Task PrincipalNew_abre()
+    {
+        var r = await new Navegador().Get("principalNew.aspx");
+        Assert.True(r.IsSuccessStatusCode);
+        Assert.Contains("id=\"form1\"", await r.Content.ReadAsStringAsync());
+    }
 }
