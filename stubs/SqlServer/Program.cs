@@ -174,38 +174,28 @@ static class Program
             var nome = Encoding.Unicode.GetString(d, pos + 1, d[pos] * 2); pos += 1 + d[pos] * 2;
             pos++; // status
             byte tipo = d[pos++];
+            // SqlClient sends every value that the site passes (strings) as NVARCHAR
+            if (tipo != 0xE7) throw new NotSupportedException("Tipo de parâmetro TDS 0x" + tipo.ToString("X2"));
             string valor;
-            if (tipo == 0x26)
+            int max = BitConverter.ToUInt16(d, pos); pos += 2 + 5;
+            if (max == 0xFFFF)
             {
-                pos++;
-                int n = d[pos++];
-                valor = n == 0 ? null : n == 8 ? BitConverter.ToInt64(d, pos).ToString() : n == 4 ? BitConverter.ToInt32(d, pos).ToString() : n == 2 ? BitConverter.ToInt16(d, pos).ToString() : d[pos].ToString();
-                pos += n;
+                long total = BitConverter.ToInt64(d, pos); pos += 8;
+                var m = new MemoryStream();
+                while (total != -1)
+                {
+                    int parte = BitConverter.ToInt32(d, pos); pos += 4;
+                    if (parte == 0) break;
+                    m.Write(d, pos, parte); pos += parte;
+                }
+                valor = total == -1 ? null : Encoding.Unicode.GetString(m.ToArray());
             }
-            else if (tipo == 0xE7 || tipo == 0xEF || tipo == 0xA7 || tipo == 0xAF)
+            else
             {
-                int max = BitConverter.ToUInt16(d, pos); pos += 2 + 5;
-                var enc = tipo == 0xE7 || tipo == 0xEF ? Encoding.Unicode : Encoding.Latin1;
-                if (max == 0xFFFF)
-                {
-                    long total = BitConverter.ToInt64(d, pos); pos += 8;
-                    var m = new MemoryStream();
-                    while (total != -1)
-                    {
-                        int parte = BitConverter.ToInt32(d, pos); pos += 4;
-                        if (parte == 0) break;
-                        m.Write(d, pos, parte); pos += parte;
-                    }
-                    valor = total == -1 ? null : enc.GetString(m.ToArray());
-                }
-                else
-                {
-                    int n = BitConverter.ToUInt16(d, pos); pos += 2;
-                    valor = n == 0xFFFF ? null : enc.GetString(d, pos, n);
-                    if (n != 0xFFFF) pos += n;
-                }
+                int n = BitConverter.ToUInt16(d, pos); pos += 2;
+                valor = n == 0xFFFF ? null : Encoding.Unicode.GetString(d, pos, n);
+                if (n != 0xFFFF) pos += n;
             }
-            else throw new NotSupportedException("Tipo de parâmetro TDS 0x" + tipo.ToString("X2"));
             if (stmt == null) stmt = valor;
             else if (nome.Length > 0) valores[nome.TrimStart('@')] = valor;
         }

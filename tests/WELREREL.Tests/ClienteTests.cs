@@ -7,8 +7,7 @@ public class ClienteTests
 {
     static async Task<Navegador> Grava(string nome, string cnpj)
     {
-        var n = await Portal.Entra(Portal.Master, Portal.SenhaMaster);
-        await n.Abre("cadastroCliente.aspx");
+        var n = await Portal.Master_em("cadastroCliente.aspx");
         await n.Clica("btGravar", new() { ["txtNome"] = nome, ["txtCNPJ"] = cnpj, ["txtNomeFantasia"] = "Fantasia", ["txtNomeResp"] = "Resp " + nome, ["txtEmailResp"] = "r@c.com", ["txtTelResp"] = "1199" });
         return n;
     }

@@ -7,9 +7,7 @@ public class ColaboradorTests
 {
     static async Task<Navegador> Cadastro()
     {
-        var n = await Portal.Entra(Portal.Master, Portal.SenhaMaster);
-        await n.Abre("cadastroColaborador.aspx");
-        return n;
+        return await Portal.Master_em("cadastroColaborador.aspx");
     }
 
     static async Task<string> Grava(Navegador n, string nome, string tipo = "1")

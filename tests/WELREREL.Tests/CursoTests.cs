@@ -8,16 +8,14 @@ public class CursoTests
 {
     static async Task<Navegador> Curso(string nome, string pasta)
     {
-        var n = await Portal.Entra(Portal.Master, Portal.SenhaMaster);
-        await n.Abre("cadastrarCurso.aspx");
+        var n = await Portal.Master_em("cadastrarCurso.aspx");
         await n.Clica("btGravar1", new() { ["txtNomedoCurso"] = nome, ["txtPasta"] = pasta });
         return n;
     }
 
     static async Task<Navegador> Treinamento(string curso)
     {
-        var n = await Portal.Entra(Portal.Master, Portal.SenhaMaster);
-        await n.Abre("cadastroTreinamento.aspx");
+        var n = await Portal.Master_em("cadastroTreinamento.aspx");
         await n.Clica("btBuscarcurso");
         Assert.Contains("ativar_Div('#dialog12')", n.Html);
         await n.Clica(n.Botao(curso));
@@ -65,8 +63,7 @@ public class CursoTests
     [Fact]
     public async Task Matricula_lista_os_colaboradores_e_o_curso_aparece_para_eles_e_na_lista()
     {
-        var c = await Portal.Entra(Portal.Master, Portal.SenhaMaster);
-        await c.Abre("cadastroColaborador.aspx");
+        var c = await Portal.Master_em("cadastroColaborador.aspx");
         foreach (var nome in new[] { "Eva Aluna", "Fabio Aluno" })
             await c.Clica("btGravar", new() { ["txtNome"] = nome, ["txtNascimento"] = "01/02/2000", ["txtEmail"] = "a@b.c", ["txtMatricula"] = "M-" + nome[0], ["drpTipoUsuario"] = "1" });
         await Curso("Curso Matricula", "matricula");

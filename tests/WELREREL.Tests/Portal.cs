@@ -25,6 +25,14 @@ public class Portal
         return n;
     }
 
+    /// <summary>The master, logged in, on the given page.</summary>
+    public static async Task<Navegador> Master_em(string pagina)
+    {
+        var n = await Entra(Master, SenhaMaster);
+        await n.Abre(pagina);
+        return n;
+    }
+
     public static async Task TrocaSenha(Navegador n, string senha) =>
         await n.Clica("btAlterarSenhaFavorecido", new() { ["txtSenha"] = senha, ["txtConfSenha"] = senha });
 }

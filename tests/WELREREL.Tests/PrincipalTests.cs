@@ -43,8 +43,7 @@ public class PrincipalTests(Portal portal)
     [Fact]
     public async Task PlayAula_mostra_o_player_do_swf_da_pasta_do_curso()
     {
-        var n = await Portal.Entra(Portal.Master, Portal.SenhaMaster);
-        await n.Abre("playAula.aspx?nomeaula=introducao");
+        var n = await Portal.Master_em("playAula.aspx?nomeaula=introducao");
         Assert.Contains("<embed src=\"/cursos_clientes/1/introducao/introducao.swf\"", n.Html);
     }
 
