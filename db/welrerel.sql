@@ -87,6 +87,7 @@ INSERT INTO WELREREL_CLIENTE (NOME_RAZAO, CNPJ, DT_INCLUSAO, STATUS_CLIENTE, NOM
 INSERT INTO WELREREL_COLABORADORES (WELREREL_CLIENTE_COD_CLIENTE, MATRICULA, STATUS_COLABORADOR, DATA_INCLUSAO, NOME, NASCIMENTO, EMAIL)
     VALUES (1, '00', 1, getdate(), 'ADMINISTRADOR', '1980/01/01', 'admin@welrerel.local');
 
--- the master collaborator: no CRPT_USUARIO yet, so the first login asks for a new password
+-- the master collaborator: no CRPT_USUARIO yet, so the first login asks for a new password; ACESSO_USU is
+-- its password WELREREL123 as Criptografia stores it (salt:PBKDF2-SHA256, base64)
 INSERT INTO WELREREL_COLABORADOR_ACESSO (WELREREL_COLABORADORES_COD_COLABORADOR, TIPO_ACESSO, ACESSO_USU, STATUS_ACESSO, USU_MASTER, DATA_INC)
-    VALUES (1, 3, 'WELREREL123', 1, 9, getdate());
+    VALUES (1, 3, 'geX/sflXtbgocGndwZELDw==:Mk1ihYeDWgbEfzWN8PvBjXyvNjdXLetudL5lpfF+XYI=', 1, 9, getdate());

@@ -260,7 +260,7 @@ namespace WELREREL
             }
             catch (Exception e)
             {
-                lblStatus.Text = "Não foi possível criar o diretório: {0}" + e.ToString();
+                lblStatus.Text = "Não foi possível criar o diretório: " + e.Message;
             }
 
         }
@@ -305,6 +305,7 @@ namespace WELREREL
             Session["cod_colaborador"] = "";
             Session["USU_MASTER"] = "";
             Session["TIPO_ACESSO"] = "";
+            Session.Abandon();
 
             Response.Redirect("LOGIN.aspx");
             Conexao Con = new Conexao();
@@ -319,7 +320,7 @@ namespace WELREREL
         protected void grdCursos_RowCommand(object sender, GridViewCommandEventArgs e)
         {
             string nomeAula = e.CommandArgument.ToString();
-            Response.Redirect("playAula.aspx?nomeaula=" + nomeAula );
+            Response.Redirect("playAula.aspx?nomeaula=" + HttpUtility.UrlEncode(nomeAula) );
         }
 
         protected void GridView1_RowCommand(object sender, GridViewCommandEventArgs e)

@@ -67,7 +67,7 @@ namespace WELREREL
             }
             catch (Exception ex)
             {
-                lblStatus.Text = "Não foi possível criar o diretório: {0}" + ex.ToString();
+                lblStatus.Text = "Não foi possível criar o diretório: " + ex.Message;
                
             }
 
@@ -79,8 +79,12 @@ namespace WELREREL
             curso.Cod_cliente = cod_cliente;
             curso.Nome_curso = txtNomedoCurso.Text;
             curso.Caminho_curso = txtPasta.Text;            
+            lblStatus.Text = "";
             criarDiretorio(txtPasta.Text);
-            curso.insere_curso();
+            if (lblStatus.Text == "")
+            {
+                curso.insere_curso();
+            }
             if (curso.Result == 1)
             {                
                 UplArqCursos.Enabled = true;

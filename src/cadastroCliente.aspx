@@ -13,6 +13,7 @@
         <p>E-mail do responsável: <asp:TextBox ID="txtEmailResp" runat="server" Width="300" /></p>
         <p>Telefone do responsável: <asp:TextBox ID="txtTelResp" runat="server" /></p>
         <p>Situação: <asp:TextBox ID="txtStatus" runat="server" ReadOnly="true" /></p>
+        <p><asp:Label ID="lblMensagem" runat="server" /></p>
         <p><asp:ImageButton ID="btGravar" runat="server" AlternateText="Gravar" OnClick="btGravar_Click" />
             <asp:ImageButton ID="ImageButton1" runat="server" AlternateText="Sair" OnClick="btSair_Click" /></p>
         <asp:GridView ID="GridView1" runat="server" DataSourceID="SqlClientes" AutoGenerateColumns="false" OnRowCommand="GridView1_RowCommand">

@@ -38,6 +38,8 @@ namespace WELREREL
                         Cli.Cod_cliente = Convert.ToInt32(cliente);
                         Cli.pegaCliente();
                         pegaCliente(Cli);
+                        lblMensagem.Text = HttpUtility.HtmlEncode(Convert.ToString(Session["status_cliente"]));
+                        Session.Remove("status_cliente");
                     }
 
                 }
@@ -62,6 +64,7 @@ namespace WELREREL
             Cli.Email_responsavel = Request.Form["txtEmailResp"].ToString();
 
             Cli.insere_cliente();
+            Session["status_cliente"] = Cli.Status;
             Response.Redirect("cadastroCliente.aspx?Cliente=" + Cli.Cod_cliente);
         }
 

@@ -13,6 +13,7 @@ namespace WELREREL
         protected global::System.Web.UI.WebControls.TextBox txtEmailResp;
         protected global::System.Web.UI.WebControls.TextBox txtTelResp;
         protected global::System.Web.UI.WebControls.TextBox txtStatus;
+        protected global::System.Web.UI.WebControls.Label lblMensagem;
         protected global::System.Web.UI.WebControls.ImageButton btGravar;
         protected global::System.Web.UI.WebControls.ImageButton ImageButton1;
         protected global::System.Web.UI.WebControls.GridView GridView1;

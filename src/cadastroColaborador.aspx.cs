@@ -75,6 +75,10 @@ namespace WELREREL
 
 
                 lblMensagem.Text = "Operação concluida corretamente!";
+                if (Col.Novo_acesso_usu != null)
+                {
+                    lblMensagem.Text = lblMensagem.Text + "<br>Senha inicial: " + Col.Novo_acesso_usu;
+                }
                 btexcluir.Visible = false;
                 ClientScript.RegisterStartupScript(typeof(System.Web.UI.Page), "script", "<script language=JavaScript> ativar_Div('#dialog11'); </script>");
             }
@@ -170,7 +174,7 @@ namespace WELREREL
 
         protected void excluir_Click(object sender, ImageClickEventArgs e)
         {
-            lblMensagem.Text = "Você está prestes a excluir o colaborador(a),<br>" + txtNome.Text + " confirma?<br><br>";
+            lblMensagem.Text = "Você está prestes a excluir o colaborador(a),<br>" + HttpUtility.HtmlEncode(txtNome.Text) + " confirma?<br><br>";
             ClientScript.RegisterStartupScript(typeof(System.Web.UI.Page), "script", "<script language=JavaScript> ativar_Div('#dialog11'); </script>");
 
         }

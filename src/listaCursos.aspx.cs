@@ -21,6 +21,10 @@ namespace WELREREL
                 SqlCursosClientes.DataBind();
                 
             }
+            else
+            {
+                Response.Redirect("LOGIN.aspx");
+            }
          }
 
         protected void btSair_Click(object sender, ImageClickEventArgs e)

@@ -26,7 +26,7 @@ namespace WELREREL
         {
              
             string cod_cliente = Session["cod_cliente"].ToString();
-            string nomearq = Request.QueryString["nomeaula"].ToString();
+            string nomearq = Convert.ToString(Request.QueryString["nomeaula"]);
             string strIP = "";
 
             strIP = @"~/cursos_clientes/" + cod_cliente + "/" + nomearq + "/" + nomearq + ".swf";

@@ -12,7 +12,12 @@ namespace WELREREL.Account
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            RegisterUser.ContinueDestinationPageUrl = Request.QueryString["ReturnUrl"];
+            // volta só a um caminho deste site, nunca a outro endereço
+            string retorno = Request.QueryString["ReturnUrl"];
+            if (retorno != null && retorno.StartsWith("/") && !retorno.StartsWith("//") && !retorno.StartsWith("/\\"))
+            {
+                RegisterUser.ContinueDestinationPageUrl = retorno;
+            }
         }
 
         protected void RegisterUser_CreatedUser(object sender, EventArgs e)

@@ -157,6 +157,7 @@ namespace WELREREL.dll
                        coladm.insere_Colaborador();
                        coladm.Tipo_acesso = 2;
                        coladm.insere_ColaboradorAcesso();
+                       status = status + ". Senha inicial do administrador: " + coladm.Novo_acesso_usu;
                    }
                     Con.Desconectar(); cmd.Dispose();
                }
@@ -167,6 +168,7 @@ namespace WELREREL.dll
             {
                 result = 0;
                 status = E.Message;
+                Con.Desconectar();
             }
         }
 
@@ -223,7 +225,9 @@ namespace WELREREL.dll
             }
             catch (Exception E)
             {
+                result = 0;
                 status = E.Message;
+                Con.Desconectar();
             }
         }
     }

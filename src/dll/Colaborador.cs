@@ -137,7 +137,7 @@ namespace WELREREL.dll
             Conexao cx = new Conexao();
             try
             {
-                String comandSql = " SELECT WELREREL_TREINAMENTO_COD_TREINAMENTO";
+                String comandSql = " SELECT WELREREL_TREINAMENTO_COD_TREINAMENTO, WELREREL_COLABORADORES_COD_COLABORADOR AS COD_COLABORADOR";
                 comandSql = comandSql + " FROM welrerel_treina_colaborador ";
                 comandSql = comandSql + " WHERE ";
                 comandSql = comandSql + " WELREREL_COLABORADORES_COD_COLABORADOR = " + cod_colaborador + "";
@@ -258,7 +258,7 @@ namespace WELREREL.dll
                     result = 1;
                     status = "Cadastro efetuado com sucesso";
 
-                    comandSql = " select max(COD_COLABORADOR) AS COD_COLABORADOR  from WELREREL_COLABORADORES ";
+                    comandSql = " select @@IDENTITY AS COD_COLABORADOR ";
 
                     SqlCommand myCommand2 = new SqlCommand();
                     myCommand2.Connection = cx.C;
@@ -313,7 +313,7 @@ namespace WELREREL.dll
                     comandSql = comandSql + ", data_altera = getdate() , CRPT_USUARIO = @crpt_usuario, CRPT_USU_ACESSO = @crpt_usu_acesso";
                     comandSql = comandSql + " where WELREREL_COLABORADORES_COD_COLABORADOR = " + cod_colaborador;
                     System.Data.SqlClient.SqlCommand myCommand1 = new System.Data.SqlClient.SqlCommand(comandSql, cx.C);
-                    myCommand1.Parameters.AddWithValue("@acesso_usu", novo_acesso_usu ?? "");
+                    myCommand1.Parameters.AddWithValue("@acesso_usu", New_snh_web_fornecedor ?? "");
                     myCommand1.Parameters.AddWithValue("@crpt_usuario", New_login_web_fornecedor ?? "");
                     myCommand1.Parameters.AddWithValue("@crpt_usu_acesso", New_snh_web_fornecedor ?? "");
 
@@ -337,6 +337,7 @@ namespace WELREREL.dll
             {
                 result = 0;
                 status = error.Message;
+                cx.Desconectar();
             }
         }
         public void resetSenha()
@@ -409,6 +410,8 @@ namespace WELREREL.dll
                     myCommand.Dispose();
                     myReader.Close();
                     myReader.Dispose();
+                    Criptografia cripto = new Criptografia();
+                    novo_acesso_usu = cripto.Gera_senha();
                     comandSql = " insert into WELREREL_COLABORADOR_ACESSO ( ";
                     comandSql = comandSql + " WELREREL_COLABORADORES_COD_COLABORADOR,";
                     comandSql = comandSql + " TIPO_ACESSO,";
@@ -419,14 +422,15 @@ namespace WELREREL.dll
                     comandSql = comandSql + " DATA_INC)";
                     comandSql = comandSql + " values (";
                     comandSql = comandSql + cod_colaborador + ",";
-                    comandSql = comandSql + tipo_acesso + ",'";
-                    comandSql = comandSql + "WELREREL123',";
+                    comandSql = comandSql + tipo_acesso + ",";
+                    comandSql = comandSql + "@acesso_usu,";
                     comandSql = comandSql + "NULL,";
                     comandSql = comandSql + "NULL,'";
                     comandSql = comandSql + "1','";
                     comandSql = comandSql + DateTime.Now.ToString("yyyy/MM/dd") + "')";
 
                     System.Data.SqlClient.SqlCommand myCommand1 = new System.Data.SqlClient.SqlCommand(comandSql, cx.C);
+                    myCommand1.Parameters.AddWithValue("@acesso_usu", cripto.Criptografa_senha());
 
                     myCommand1.ExecuteNonQuery();
                     result = 1;
@@ -717,22 +721,23 @@ namespace WELREREL.dll
             Conexao cx = new Conexao();
             try
             {
-                String comandSql = " SELECT WELREREL_COLABORADORES_COD_COLABORADOR,CRPT_USUARIO,NOME,WELREREL_CLIENTE_COD_CLIENTE, USU_MASTER,TIPO_ACESSO ";
+                String comandSql = " SELECT WELREREL_COLABORADORES_COD_COLABORADOR,CRPT_USUARIO,NOME,WELREREL_CLIENTE_COD_CLIENTE, USU_MASTER,TIPO_ACESSO,ACESSO_USU ";
                 comandSql = comandSql + " FROM WELREREL_COLABORADOR_ACESSO  A ";
                 comandSql = comandSql + " inner join WELREREL_COLABORADORES B ON B.COD_COLABORADOR = A.WELREREL_COLABORADORES_COD_COLABORADOR";
                 comandSql = comandSql + " WHERE ";
                 comandSql = comandSql + " COD_COLABORADOR = @usuario";
-                comandSql = comandSql + " AND ACESSO_USU = @usu_acesso and status_colaborador = 1";
+                comandSql = comandSql + " and status_colaborador = 1";
                 cx.Conectar();
 
                 SqlCommand myCommand = new SqlCommand();
                 myCommand.Connection = cx.C;
                 myCommand.CommandText = comandSql;
                 myCommand.Parameters.AddWithValue("@usuario", usuario ?? "");
-                myCommand.Parameters.AddWithValue("@usu_acesso", usu_acesso ?? "");
                 SqlDataReader myReader = myCommand.ExecuteReader();
+                Criptografia cripto = new Criptografia();
+                cripto.Senha = usu_acesso ?? "";
 
-                if (myReader.Read())
+                if (myReader.Read() && cripto.Confere_senha(myReader["ACESSO_USU"].ToString()))
                 {
                     result = 1;
                     cod_cliente = Convert.ToInt32(myReader["WELREREL_CLIENTE_COD_CLIENTE"]);

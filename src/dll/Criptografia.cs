@@ -1,3 +1,5 @@
+using System;
+using System.Security.Cryptography;
 using System.Web;
 using System.Web.Security;
 
@@ -36,10 +38,41 @@ namespace WELREREL.dll
             set { usuario_cripto = value; }
         }
 
+        // guarda a senha como sal:hash, com sal aleatório e PBKDF2
         public string Criptografa_senha()
         {
-            this.senha_cripto = FormsAuthentication.HashPasswordForStoringInConfigFile(this.senha, "MD5");
+            byte[] sal = new byte[16];
+            new RNGCryptoServiceProvider().GetBytes(sal);
+            this.senha_cripto = Convert.ToBase64String(sal) + ":" + Convert.ToBase64String(Deriva(this.senha, sal));
             return this.senha_cripto;
+        }
+        public bool Confere_senha(string senha_guardada)
+        {
+            string[] partes = senha_guardada.Split(':');
+            if (partes.Length != 2)
+            {
+                return false;
+            }
+            byte[] esperado = Convert.FromBase64String(partes[1]);
+            byte[] calculado = Deriva(this.senha, Convert.FromBase64String(partes[0]));
+            int diferenca = esperado.Length ^ calculado.Length;
+            for (int i = 0; i < esperado.Length && i < calculado.Length; i++)
+            {
+                diferenca |= esperado[i] ^ calculado[i];
+            }
+            return diferenca == 0;
+        }
+        // senha inicial de um novo acesso: aleatória, mostrada uma vez a quem o criou
+        public string Gera_senha()
+        {
+            byte[] aleatorio = new byte[6];
+            new RNGCryptoServiceProvider().GetBytes(aleatorio);
+            this.senha = Convert.ToBase64String(aleatorio);
+            return this.senha;
+        }
+        private static byte[] Deriva(string senha, byte[] sal)
+        {
+            return new Rfc2898DeriveBytes(senha, sal, 10000, HashAlgorithmName.SHA256).GetBytes(32);
         }
         public string Criptografa_usuario()
         {

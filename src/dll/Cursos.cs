@@ -206,8 +206,7 @@ namespace WELREREL.dll
 
                     
                    
-                    txtsql = "   select max(COD_TREINAMENTO) as COD_TREINAMENTO " ;
-                    txtsql +=" from welrerel_treinamento where WELREREL_CURSO_ID_CURSO = "+ id_curso ;
+                    txtsql = "   select @@IDENTITY as COD_TREINAMENTO " ;
 
                     SqlCommand command2 = new SqlCommand();
                     command2.Connection = conexao.C;
@@ -286,6 +285,11 @@ namespace WELREREL.dll
                     command.Dispose();
              
 
+                }
+                else
+                {
+                    dr.Close();
+                    conexao.Desconectar();
                 }
                
             }
@@ -524,6 +528,11 @@ namespace WELREREL.dll
                     dr.Dispose();
 
                 }
+                else
+                {
+                    dr.Close();
+                    conexao.Desconectar();
+                }
 
 
 
@@ -574,6 +583,10 @@ namespace WELREREL.dll
                     nome_curso = dr["NOME_CURSO"].ToString();
                     cod_cliente = Convert.ToInt32(dr["WELREREL_CLIENTE_COD_CLIENTE"]);
                     caminho_curso = dr["CAMINHO_CURSO"].ToString();                    
+                    if (dr["DATA_UPLOAD_ARQUIVO"] != DBNull.Value)
+                    {
+                        data_upload_arquivo = Convert.ToDateTime(dr["DATA_UPLOAD_ARQUIVO"]);
+                    }
                     data_criacao = Convert.ToDateTime(dr["DATA_CRIACAO"]);
                     status_curso = dr["STATUS_CURSO"].ToString();
                     command.Dispose();
@@ -587,6 +600,11 @@ namespace WELREREL.dll
                     dr.Close();
                     dr.Dispose();
 
+                }
+                else
+                {
+                    dr.Close();
+                    conexao.Desconectar();
                 }
 
 

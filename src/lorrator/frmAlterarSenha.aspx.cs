@@ -24,7 +24,7 @@ namespace lorrator
         {
             if (Session["NOME"] != null)
             {
-                lblNome.Text = Session["NOME"].ToString();
+                lblNome.Text = HttpUtility.HtmlEncode(Session["NOME"].ToString());
             }
 
         }

@@ -24,11 +24,14 @@ public class AccountTests
     }
 
     [Fact]
-    public async Task Registro_entra_com_o_usuario_e_redireciona()
+    public async Task Registro_entra_com_o_usuario_e_redireciona_so_dentro_do_site()
     {
         var n = await Registra("rita", "segredo1", "/Account/ChangePassword.aspx");
         Assert.Equal("/Account/ChangePassword.aspx", n.Url.AbsolutePath);
         Assert.Contains("Alterar senha", n.Html);
+
+        foreach (var (usuario, fora) in new[] { ("rui", "http://example.com/"), ("rosa", "//example.com/") })
+            Assert.StartsWith(Navegador.Base, (await Registra(usuario, "segredo1", fora)).Url.ToString());
     }
 
     [Fact]

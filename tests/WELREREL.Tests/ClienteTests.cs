@@ -23,7 +23,7 @@ public class ClienteTests
         var admin = Regex.Match(linha, "<td>(\\d+)</td><td>01</td><td>ADMINISTRADOR</td>");
         Assert.True(admin.Success, linha);
 
-        var adm = await Portal.Entra(admin.Groups[1].Value, "WELREREL123");
+        var adm = await Portal.Entra(admin.Groups[1].Value, Portal.SenhaMostrada(n));
         Assert.Equal("/frmAlterarSenha.aspx", adm.Url.AbsolutePath);
         await Portal.TrocaSenha(adm, "adm");
         Assert.Contains("value=\"Resp Cliente Novo\"", adm.Html);

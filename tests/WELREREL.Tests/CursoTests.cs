@@ -16,12 +16,20 @@ public class CursoTests
     static async Task<Navegador> Treinamento(string curso)
     {
         var n = await Portal.Master_em("cadastroTreinamento.aspx");
+        await EscolheCurso(n, curso);
+        await GravaTreinamento(n);
+        return n;
+    }
+
+    static async Task EscolheCurso(Navegador n, string curso)
+    {
         await n.Clica("btBuscarcurso");
         Assert.Contains("ativar_Div('#dialog12')", n.Html);
         await n.Clica(n.Botao(curso));
-        await n.Clica("ImageButton5", new() { ["txtDuracao"] = "10", ["txtQtdAcessos"] = "3", ["txtDatainicio"] = "01/12/2026", ["txtValidoAte"] = "31/12/2026" });
-        return n;
     }
+
+    static Task GravaTreinamento(Navegador n) =>
+        n.Clica("ImageButton5", new() { ["txtDuracao"] = "10", ["txtQtdAcessos"] = "3", ["txtDatainicio"] = "01/12/2026", ["txtValidoAte"] = "31/12/2026" });
 
     static string Codigo(Navegador n) => Regex.Match(n.Url.Query, "cod_treinamento=(\\d+)").Groups[1].Value;
 
@@ -64,8 +72,12 @@ public class CursoTests
     public async Task Matricula_lista_os_colaboradores_e_o_curso_aparece_para_eles_e_na_lista()
     {
         var c = await Portal.Master_em("cadastroColaborador.aspx");
+        var senhas = new List<string>();
         foreach (var nome in new[] { "Eva Aluna", "Fabio Aluno" })
+        {
             await c.Clica("btGravar", new() { ["txtNome"] = nome, ["txtNascimento"] = "01/02/2000", ["txtEmail"] = "a@b.c", ["txtMatricula"] = "M-" + nome[0], ["drpTipoUsuario"] = "1" });
+            senhas.Add(Portal.SenhaMostrada(c));
+        }
         await Curso("Curso Matricula", "matricula");
         var n = await Treinamento("Curso Matricula");
         await n.Clica("btBuscarAluno");
@@ -84,7 +96,7 @@ public class CursoTests
         Assert.Contains("<td>Fabio Aluno</td><td>M-F</td>", n.Html);
         Assert.DoesNotContain("<td>Eva Aluna</td><td>" + codigos[0] + "</td>", n.Html);
 
-        var eva = await Portal.Entra(codigos[0], "WELREREL123");
+        var eva = await Portal.Entra(codigos[0], senhas[0]);
         await Portal.TrocaSenha(eva, "eva");
         Assert.Contains("<td>Curso Matricula</td><td>12/01/2026</td><td>12/31/2026</td><td>M-E</td>", eva.Html);
         await eva.Clica(eva.Botao("Assistir"));
@@ -101,5 +113,23 @@ public class CursoTests
         Assert.Contains("<td>Curso Matricula</td>", n.Html);
         await n.Clica("btNovoTreinamento");
         Assert.Equal("/cadastroTreinamento.aspx", n.Url.AbsolutePath);
+    }
+
+    [Fact]
+    public async Task Treinamentos_gravados_ao_mesmo_tempo_tem_cada_um_o_seu_codigo()
+    {
+        await Curso("Curso Junto", "junto");
+        var navegadores = await Portal.EmParalelo(6, "cadastroTreinamento.aspx", (n, i) => EscolheCurso(n, "Curso Junto"), (n, i) => GravaTreinamento(n));
+        Assert.Equal(6, navegadores.Select(Codigo).Distinct().Count());
+    }
+
+    [Fact]
+    public async Task Treinamento_inexistente_nao_deixa_conexao_aberta()
+    {
+        var n = await Portal.Master_em("cadastroTreinamento.aspx?cod_treinamento=999999");
+        const string abertas = "select count(*) from pg_stat_activity where datname = 'welrerel'";
+        var antes = (long)await Portal.Banco(abertas);
+        for (int i = 0; i < 10; i++) await n.Abre("cadastroTreinamento.aspx?cod_treinamento=999999");
+        Assert.True((long)await Portal.Banco(abertas) < antes + 5);
     }
 }

@@ -48,12 +48,20 @@ public class PrincipalTests(Portal portal)
     }
 
     [Fact]
-    public async Task Sair_volta_ao_login()
+    public async Task Sair_volta_ao_login_e_encerra_a_sessao()
     {
-        var n = await Portal.Entra(Portal.Master, Portal.SenhaMaster);
+        var n = await Portal.Master_em("listaCursos.aspx");
+        var (lista, endereco) = (n.Html, n.Url);
+        await n.Abre("principal.aspx");
         await n.Clica("ImageButton1");
         Assert.Equal("/LOGIN.aspx", n.Url.AbsolutePath);
         Assert.Contains("name=\"btEntrar\"", n.Html);
+
+        await n.Abre("principal.aspx");
+        Assert.Equal("/LOGIN.aspx", n.Url.AbsolutePath);
+        (n.Html, n.Url) = (lista, endereco);
+        await n.Clica("btFiltrarTreinamento", new() { ["txtTreinamento"] = "curso" });
+        Assert.Equal("/LOGIN.aspx", n.Url.AbsolutePath);
     }
 
     [Fact]
