@@ -12,11 +12,6 @@ using System.Web.UI.DataVisualization.Charting;
 using System.IO;
 using System.Data.OleDb;
 using iTextSharp.text.pdf;
-using System.Linq;
-using System.Web;
-using System.Web.UI.WebControls;
-using System.Data.OleDb;
-using System.IO;
 
 
 using WELREREL.dll;

@@ -9,9 +9,6 @@ using System.Web.Management;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using iTextSharp.text.pdf;
-using System.Web;
-using System.Web.UI.WebControls;
-using System.Data.OleDb;
 
 
 using WELREREL.dll;

@@ -11,9 +11,6 @@ using System.Data.SqlClient;
 using System.Web.UI.DataVisualization.Charting;
 using System.Data.OleDb;
 using iTextSharp.text.pdf;
-using System.Web;
-using System.Web.UI.WebControls;
-using System.Data.OleDb;
 
 using WELREREL.dll;
 namespace WELREREL
