@@ -38,7 +38,7 @@ namespace WELREREL
                         Session["TIPO_ACESSO"] = colab.Tipo_acesso.ToString();
                         Session["NOME"] = colab.Nome;
 
-                        if (colab.New_login_web_fornecedor == "" || colab.New_login_web_fornecedor =="")
+                        if (colab.Crpt_usuario == "" || colab.Crpt_usuario =="")
                         {
                             Response.Redirect("frmAlterarSenha.aspx");
                         }

@@ -38,7 +38,7 @@ namespace WELREREL
                         Session["USU_MASTER"] = Col.Usu_master.ToString();
                         Session["TIPO_ACESSO"] = Col.Tipo_acesso.ToString();
                         Session["NOME"] = Col.Nome;
-                        if (Col.New_login_web_fornecedor == "" || Col.New_login_web_fornecedor == "")
+                        if (Col.Crpt_usuario == "" || Col.Crpt_usuario == "")
                         {
                             Response.Redirect("frmAlterarSenha.aspx");
                         }

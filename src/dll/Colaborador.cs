@@ -27,8 +27,8 @@ namespace WELREREL.dll
         private int result;
         private int tipo_acesso;
         private String novo_acesso_usu;
-        private String new_snh_web_fornecedor;
-        private String new_login_web_fornecedor;
+        private String crpt_usu_acesso;
+        private String crpt_usuario;
         private String status;
         private int usu_master;
         private int id_usuario;
@@ -52,15 +52,15 @@ namespace WELREREL.dll
             get { return matricula; }
             set { matricula = value; }
         }
-        public String New_snh_web_fornecedor
+        public String Crpt_usu_acesso
         {
-            get { return new_snh_web_fornecedor; }
-            set { new_snh_web_fornecedor = value; }
+            get { return crpt_usu_acesso; }
+            set { crpt_usu_acesso = value; }
         }
-        public String New_login_web_fornecedor
+        public String Crpt_usuario
         {
-            get { return new_login_web_fornecedor; }
-            set { new_login_web_fornecedor = value; }
+            get { return crpt_usuario; }
+            set { crpt_usuario = value; }
         }
         public String Novo_acesso_usu
         {
@@ -306,16 +306,16 @@ namespace WELREREL.dll
                     Criptografia cripto = new Criptografia();
                     cripto.Senha = novo_acesso_usu;
                     cripto.Usuario = cod_colaborador.ToString();
-                    New_snh_web_fornecedor = cripto.Criptografa_senha();
-                    New_login_web_fornecedor = cripto.Criptografa_usuario();
+                    Crpt_usu_acesso = cripto.Criptografa_senha();
+                    Crpt_usuario = cripto.Criptografa_usuario();
 
                     comandSql = " update WELREREL_COLABORADOR_ACESSO set ACESSO_USU = @acesso_usu";
                     comandSql = comandSql + ", data_altera = getdate() , CRPT_USUARIO = @crpt_usuario, CRPT_USU_ACESSO = @crpt_usu_acesso";
                     comandSql = comandSql + " where WELREREL_COLABORADORES_COD_COLABORADOR = " + cod_colaborador;
                     System.Data.SqlClient.SqlCommand myCommand1 = new System.Data.SqlClient.SqlCommand(comandSql, cx.C);
-                    myCommand1.Parameters.AddWithValue("@acesso_usu", New_snh_web_fornecedor ?? "");
-                    myCommand1.Parameters.AddWithValue("@crpt_usuario", New_login_web_fornecedor ?? "");
-                    myCommand1.Parameters.AddWithValue("@crpt_usu_acesso", New_snh_web_fornecedor ?? "");
+                    myCommand1.Parameters.AddWithValue("@acesso_usu", Crpt_usu_acesso ?? "");
+                    myCommand1.Parameters.AddWithValue("@crpt_usuario", Crpt_usuario ?? "");
+                    myCommand1.Parameters.AddWithValue("@crpt_usu_acesso", Crpt_usu_acesso ?? "");
 
                     myCommand1.ExecuteNonQuery();
                     result = 1;
@@ -742,7 +742,7 @@ namespace WELREREL.dll
                     result = 1;
                     cod_cliente = Convert.ToInt32(myReader["WELREREL_CLIENTE_COD_CLIENTE"]);
                     cod_colaborador = Convert.ToInt32(myReader["WELREREL_COLABORADORES_COD_COLABORADOR"]);
-                    new_login_web_fornecedor = myReader["CRPT_USUARIO"].ToString();
+                    crpt_usuario = myReader["CRPT_USUARIO"].ToString();
                     nome = myReader["NOME"].ToString();
                     if (myReader["USU_MASTER"] != null && myReader["USU_MASTER"].ToString() != "")
                     {
