@@ -38,7 +38,7 @@ namespace WELREREL
                         Session["TIPO_ACESSO"] = colab.Tipo_acesso.ToString();
                         Session["NOME"] = colab.Nome;
 
-                        if (colab.Crpt_usuario == "" || colab.Crpt_usuario =="")
+                        if (colab.Crpt_usuario == "")
                         {
                             Response.Redirect("frmAlterarSenha.aspx");
                         }

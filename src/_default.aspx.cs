@@ -25,9 +25,9 @@ namespace WELREREL
 
             if (txtSenha.Text != "")
             {
-                if (@txtUsuario.Text != "")
+                if (txtUsuario.Text != "")
                 {
-                    Col.Usuario = @txtUsuario.Text;
+                    Col.Usuario = txtUsuario.Text;
                     Col.Usu_acesso = txtSenha.Text;
                     Col.ValidaAcesso();
                     //Se encotrou login
@@ -38,7 +38,7 @@ namespace WELREREL
                         Session["USU_MASTER"] = Col.Usu_master.ToString();
                         Session["TIPO_ACESSO"] = Col.Tipo_acesso.ToString();
                         Session["NOME"] = Col.Nome;
-                        if (Col.Crpt_usuario == "" || Col.Crpt_usuario == "")
+                        if (Col.Crpt_usuario == "")
                         {
                             Response.Redirect("frmAlterarSenha.aspx");
                         }
