@@ -195,13 +195,11 @@ namespace WELREREL
         }
         protected void GridView1_RowCommand(object sender, GridViewCommandEventArgs e)
         {
-            int cod_cliente;
-            String id_curso_invalido = e.CommandArgument.ToString();            
+            String id_curso = e.CommandArgument.ToString();            
             WELREREL.dll.Cursos curso = new dll.Cursos();
 
-            cod_cliente = Convert.ToInt32(Session["cod_cliente"].ToString());
-            curso.Cod_cliente = Convert.ToInt32(cod_cliente);
-            curso.Id_curso = Convert.ToInt32(id_curso_invalido);
+            curso.Cod_cliente = Convert.ToInt32(Session["cod_cliente"].ToString());
+            curso.Id_curso = Convert.ToInt32(id_curso);
             curso.pegaInfoCursos();
             txtNomedoCurso.Text = curso.Nome_curso;
             txtPasta.Text = curso.Caminho_curso;

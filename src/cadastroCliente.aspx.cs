@@ -32,7 +32,7 @@ namespace WELREREL
                         int cliente = Convert.ToInt32(Request.QueryString["Cliente"]);
 
                         Cliente Cli = new Cliente();
-                        Cli.Cod_cliente = Convert.ToInt32(cliente);
+                        Cli.Cod_cliente = cliente;
                         Cli.pegaCliente();
                         pegaCliente(Cli);
                         lblMensagem.Text = HttpUtility.HtmlEncode(Convert.ToString(Session["status_cliente"]));

@@ -105,14 +105,12 @@ namespace WELREREL
 
         protected void GridView1_RowCommand(object sender, GridViewCommandEventArgs e)
         {
-            string codClietne = e.CommandArgument.ToString();
-            lblCodCliente.Text = codClietne.ToString();
+            string codColaborador = e.CommandArgument.ToString();
+            lblCodCliente.Text = codColaborador;
 
             Colaborador Col = new Colaborador();
-            int codCliente;
-            codCliente = Convert.ToInt32(Session["cod_cliente"].ToString());
-            Col.Cod_cliente = Convert.ToInt32(codCliente);
-            Col.Cod_colaborador = Convert.ToInt32(codClietne);
+            Col.Cod_cliente = Convert.ToInt32(Session["cod_cliente"].ToString());
+            Col.Cod_colaborador = Convert.ToInt32(codColaborador);
             Col.pegaColabradorGrid();
             
             txtNome.Text = Col.Nome;

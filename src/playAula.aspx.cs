@@ -27,11 +27,8 @@ namespace WELREREL
              
             string cod_cliente = Session["cod_cliente"].ToString();
             string nomearq = Convert.ToString(Request.QueryString["nomeaula"]);
-            string strIP = "";
 
-            strIP = @"~/cursos_clientes/" + cod_cliente + "/" + nomearq + "/" + nomearq + ".swf";
-
-            flashAula.MovieUrl = strIP;
+            flashAula.MovieUrl = @"~/cursos_clientes/" + cod_cliente + "/" + nomearq + "/" + nomearq + ".swf";
         }
     }
 
