@@ -101,7 +101,6 @@ namespace WELREREL
             try
             {
                 Cursos Cl = new Cursos();
-                string codUsuario = Session["cod_colaborador"].ToString();
                 Cl.Cod_cliente = Convert.ToInt32(Session["cod_cliente"]);
                 Cl.Cod_colaborador = Convert.ToInt32(Session["cod_colaborador"]);
                 SqlCursos.SelectCommand = Cl.carregaCursos();
@@ -119,8 +118,7 @@ namespace WELREREL
             try
             {
                 Colaborador Col = new Colaborador();
-                string codUsuario = "0";
-                string codColaborador = Session["cod_colaborador"].ToString();
+                string tipos_menu = "0";
                 Col.Cod_cliente = Convert.ToInt32(Session["cod_cliente"]);
                 Col.Cod_colaborador = Convert.ToInt32(Session["cod_colaborador"]);
                 Col.pegaDadosColabrador();
@@ -129,24 +127,24 @@ namespace WELREREL
                 {
                     case 1:
                         {
-                            codUsuario = "1";
+                            tipos_menu = "1";
                             break;
                         }
                     case 2:
                         {
-                            codUsuario = "1,2";
+                            tipos_menu = "1,2";
                             break;
                         }
                     case 3:
                         {
-                            codUsuario = "1,2,3";
+                            tipos_menu = "1,2,3";
                             break;
                         }
 
 
                 }
 
-                SqlMenuAcesso.SelectCommand = Col.pegaMenu(codUsuario);
+                SqlMenuAcesso.SelectCommand = Col.pegaMenu(tipos_menu);
                 SqlMenuAcesso.DataBind();
             }
             catch (Exception e)
@@ -177,8 +175,7 @@ namespace WELREREL
 
                 if (Col.Foto != null && Col.Foto != "")
                 {
-                    string diretorioFoto = Convert.ToString(Server.MapPath("principal.aspx").Replace("principal.aspx", "")) + "fotos_colaborador\\" + codUsuario;
-                    FotoUsuario.ImageUrl = @"~/fotos_colaborador/" + codUsuario + @"/" + @Col.Foto;
+                    FotoUsuario.ImageUrl = @"~/fotos_colaborador/" + codUsuario + @"/" + Col.Foto;
 
                 }
 
@@ -203,7 +200,6 @@ namespace WELREREL
                 {
 
                     string nomeArq = Path.GetFileName(fileAlteraFoto.PostedFile.FileName);
-                    string div = fileAlteraFoto.PostedFile.ContentType;
                     double tamanho = Convert.ToDouble(fileAlteraFoto.PostedFile.ContentLength);
 
                     if (tamanho <= 0)
@@ -218,7 +214,6 @@ namespace WELREREL
                         fileAlteraFoto.PostedFile.SaveAs(strCaminho + nomeArq);
 
                         Colaborador Col = new Colaborador();
-                        Conexao Con = new Conexao();
 
                         Col.Cod_colaborador = Convert.ToInt32(pasta_cliente);
                         Col.Foto = nomeArq;
@@ -227,7 +222,6 @@ namespace WELREREL
                         lblStatus.Text = "Arquivo incluído corretamente";
 
 
-                        Con.Desconectar();
                         Response.Redirect("principal.aspx");
                     }
                 }
@@ -268,7 +262,6 @@ namespace WELREREL
                 lblErroFoto.Text = "Selecione um arquivo!"; return;
             }
 
-            string codCliente = Session["cod_cliente"].ToString();
             string codUsuario = Session["cod_colaborador"].ToString();
             string nomeArq = fileAlteraFoto.FileName;
             string extenseArq = Path.GetExtension(nomeArq).ToUpper();
@@ -303,11 +296,6 @@ namespace WELREREL
             Session.Abandon();
 
             Response.Redirect("LOGIN.aspx");
-            Conexao Con = new Conexao();
-            if (Con.estado == 1)
-            {
-                Con.Desconectar();
-            }
 
 
         }

@@ -101,7 +101,6 @@ namespace WELREREL
                     String cod_cliente = Session["cod_cliente"].ToString();
                     
                     String strNomeArq = Path.GetFileName(UplArqCursos.PostedFile.FileName.Substring(UplArqCursos.PostedFile.FileName.LastIndexOf("\\") + 1));
-                    String typeArq = UplArqCursos.PostedFile.ContentType;
                     double tamanho = Convert.ToDouble(UplArqCursos.PostedFile.ContentLength);
                     if (tamanho <= 0)
                     {
