@@ -208,7 +208,7 @@ namespace WELREREL
                     }
                     else
                     {
-                        string strCaminho = Convert.ToString(Server.MapPath("principal.aspx").Replace("principal.aspx", "")) + @"\fotos_colaborador\" + pasta_cliente + @"\";
+                        string strCaminho = Server.MapPath("principal.aspx").Replace("principal.aspx", "") + @"\fotos_colaborador\" + pasta_cliente + @"\";
                         strCaminho = strCaminho.Replace("Web\\", "");
                         strCaminho = strCaminho.Replace(@"\\\", @"\");
                         fileAlteraFoto.PostedFile.SaveAs(strCaminho + nomeArq);
@@ -237,7 +237,7 @@ namespace WELREREL
         public void criarDiretorio(string dir_cliente)
         {
 
-            DirectoryInfo di = new DirectoryInfo(Convert.ToString(Server.MapPath("principal.aspx").Replace("principal.aspx", "").Replace("Web", "")) + "\\fotos_colaborador\\" + dir_cliente);
+            DirectoryInfo di = new DirectoryInfo(Server.MapPath("principal.aspx").Replace("principal.aspx", "").Replace("Web", "") + "\\fotos_colaborador\\" + dir_cliente);
             try
             {
                 if (!di.Exists)

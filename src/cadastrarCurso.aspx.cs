@@ -50,7 +50,7 @@ namespace WELREREL
         public void criarDiretorio(String nome_pasta)
         {
             String cod_cliente = Session["cod_cliente"].ToString();
-            String pastaCliente = Convert.ToString(Server.MapPath("principal.aspx").Replace("principal.aspx", "").Replace("Web", "")) + "\\cursos_clientes\\" + cod_cliente + "\\";
+            String pastaCliente = Server.MapPath("principal.aspx").Replace("principal.aspx", "").Replace("Web", "") + "\\cursos_clientes\\" + cod_cliente + "\\";
             DirectoryInfo nDiretorio = new DirectoryInfo(pastaCliente + nome_pasta + "\\");            
           
             try
@@ -113,7 +113,7 @@ namespace WELREREL
 
                         if (nomeExtensaoArquivo == ".JS" || nomeExtensaoArquivo == ".HTML" || nomeExtensaoArquivo == ".SWF")
                         {
-                            String pastaCliente = Convert.ToString(Server.MapPath("frmPrincipal.aspx").Replace("frmPrincipal.aspx", "").Replace("Web", "")) + "\\cursos_clientes\\" + cod_cliente + "\\";
+                            String pastaCliente = Server.MapPath("frmPrincipal.aspx").Replace("frmPrincipal.aspx", "").Replace("Web", "") + "\\cursos_clientes\\" + cod_cliente + "\\";
                             String strCaminho = pastaCliente + nome_pasta + "\\";
                             verificaCaminho(pastaCliente, strCaminho);
                             verificaCaminho(strCaminho, strCaminho + strNomeArq);
@@ -157,7 +157,7 @@ namespace WELREREL
             {
                 String cod_cliente = Session["cod_cliente"].ToString();
                 String pasta = txtPasta.Text;
-                String pastaCliente = Convert.ToString(Server.MapPath("Principal.aspx").Replace("Principal.aspx", "").Replace("Web", "")) + "\\cursos_clientes\\" + cod_cliente + "\\";
+                String pastaCliente = Server.MapPath("Principal.aspx").Replace("Principal.aspx", "").Replace("Web", "") + "\\cursos_clientes\\" + cod_cliente + "\\";
                 String strCaminho = pastaCliente + pasta + "\\";
                 verificaCaminho(pastaCliente, strCaminho);
                 System.Collections.ArrayList _Arr = new System.Collections.ArrayList();

@@ -28,7 +28,7 @@ namespace WELREREL
                     SqlColaboradores.DataBind();
 
                     //carrega treinainamento//
-                    txtCod_treinamento.Text = Request.QueryString["cod_treinamento"].ToString();
+                    txtCod_treinamento.Text = Request.QueryString["cod_treinamento"];
                     curso.Cod_treinamento = Convert.ToInt32(Request.QueryString["cod_treinamento"]);
                     curso.pegaTreinamento();
 
